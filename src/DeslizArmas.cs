@@ -65,7 +65,7 @@ public class DeslizArmas : MonoBehaviour
 		swipeCtrl.Setup();
 		// Spacing is scaled by 1/maxValue so the whole strip spans xDist; at least two objects are
 		// needed or this divides by zero.
-		swipeSmoothFactor=1/swipeCtrl.maxValue;
+		swipeSmoothFactor=1f/swipeCtrl.maxValue;
 	}
 
 	private void Update()
@@ -220,6 +220,7 @@ public class DeslizArmas : MonoBehaviour
 	{
 		TimerArma1=UnbiasedTime.Instance.Now().AddDays(1);
 		WriteTimestamp(queArma,TimerArma1);
+		SceneManager.LoadScene("Juego");
 	}
 	/// <summary>
 	/// Stored as the DateTime binary form in a string because PlayerPrefs has no long type.

@@ -113,8 +113,7 @@ public class GestorCosas : MonoBehaviour {
 
 	public delegate void EstadoActual();
 	/// <summary>
-	/// Estadeando invokes these without a null check, so each one needs at least one subscriber
-	/// before its state is entered.
+	/// Estadeando raises each one only when it has a subscriber.
 	/// </summary>
 	public static event EstadoActual Moris,Jugando,EnPausa,Continuar,Menude;
 	public void ActAvisoPj(bool oestado)
@@ -270,7 +269,7 @@ public class GestorCosas : MonoBehaviour {
 				TiraLocos.enabled=false;
 				StartCoroutine(FadeOutLevelLabel());
 				Manita.SetActive(true);
-				Menude();
+				Menude?.Invoke();
 			break;
 			case Estados.Jugando:
 				CambiaEstado(Estados.Jugando);
@@ -285,16 +284,16 @@ public class GestorCosas : MonoBehaviour {
 				TiraLocos.enabled=true;
 				MueveLocos.enabled=true;
 				
-				Jugando();
+				Jugando?.Invoke();
 			break;
 			// Continuendo itself enters Jugando, so the Jugando event fires before Continuar.
 			case Estados.Continuar:	
 				Continuendo();
-				Continuar();
+				Continuar?.Invoke();
 			break;
 			case Estados.EnPausa:
 				CambiaEstado(Estados.EnPausa);
-				EnPausa();
+				EnPausa?.Invoke();
 				MueveLocos.enabled=false;
 			break;
 			
@@ -303,7 +302,7 @@ public class GestorCosas : MonoBehaviour {
 				MenuDead.SetActive(true);
 				CambiaEstado(Estados.Morir);
 				miMAster.Mandar();
-				Moris();
+				Moris?.Invoke();
 				MenuPlay.enabled=true;
 				miOne.SendCosas();
 			break;			

@@ -42,6 +42,7 @@ public class SwipeCS3D : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
+	instance = this;
 	minePack = PlayerPrefs.GetInt("MinePack");
 	starsPAck = PlayerPrefs.GetInt("StarsPack");
         if (minePack == 1) { ominePack.SetActive(false); } 
@@ -164,15 +165,13 @@ public class SwipeCS3D : MonoBehaviour
  }
 	}
 	
-	/// <summary>
-	/// Random still falls through the checks below, which can act before the scene change.
-	/// </summary>
 	public void Elige()
 	{
 		if (cogido == "Random")
         {
 			PlayerPrefs.SetInt("Randomiza", 1);
 			SceneManager.LoadScene("Juego");
+			return;
 		}
 		if (Name.text == "???")
 		{
