@@ -88,10 +88,11 @@ public class Trabajos : Prueba
 		Motor.Pulsa(KeyCode.Escape);
 		Motor.Cuadros(1);
 		Assert.Equal(Estados.EnPausa, GestorCosas.estado);
+		Motor.Cuadros(60);
 		Motor.Pulsa(KeyCode.Escape);
 		Motor.Cuadros(1);
 		Assert.Equal(Estados.EnPausa, GestorCosas.estado);
-		Motor.Cuadros(90);
+		Motor.Cuadros(30);
 		Motor.Pulsa(KeyCode.Escape);
 		Motor.Cuadros(1);
 		Assert.Equal(Estados.Jugando, GestorCosas.estado);
@@ -214,6 +215,8 @@ public class Trabajos : Prueba
 		Gestor.ComprasWP();
 		Motor.Cuadros(1);
 		Assert.StartsWith("23:59:", S<DeslizArmas>("Armas").Cuanto.text);
+		var resta = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("TimerAmar3", "0"))) - DateTime.Now;
+		Assert.InRange(resta.TotalHours, 23.9, 24);
 		S<DeslizArmas>("Armas").SoloCoge();
 		Motor.Cuadros(1);
 		Assert.Equal((0, 1, "Juego"), (Pref("Tipo2"), Pref("Tipo3"), Motor.escena));
