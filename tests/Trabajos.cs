@@ -247,11 +247,12 @@ public class Trabajos : Prueba
 		Desliza(15, 10, 144);
 		c.SiCompra();
 		Assert.Equal((5, 0), (Pref("Piedras"), Pref("FoeDaemon")));
-		Desliza(10, 11, 144);
+		Desliza(10, 2, 144);
 		Assert.Equal(c.Nada, c.Coste.sprite);
 		c.Elige();
-		Motor.Cuadros(1);
-		Assert.NotSame(c, S<SwipeCS3D>("Personajes"));
+		Motor.Cuadros(2);
+		Assert.Equal(2, Pref("PlayerActual"));
+		Assert.NotNull(GameObject.Find("EnderLol(Clone)"));
 
 		Gestor.ComprasPJ();
 		Motor.Cuadros(1);
@@ -260,7 +261,7 @@ public class Trabajos : Prueba
 		c.Elige();
 		Motor.Cuadros(1);
 		Assert.Equal(1, Pref("Randomiza"));
-		Assert.DoesNotContain("Compra", salida.ToString());
+		Assert.DoesNotContain("random", salida.ToString());
 
 		Gestor.ComprasPJ();
 		Motor.Cuadros(1);
