@@ -92,10 +92,13 @@ public class Trabajos : Prueba
 		Motor.Pulsa(KeyCode.Escape);
 		Motor.Cuadros(1);
 		Assert.Equal(Estados.EnPausa, GestorCosas.estado);
+		var control = GestorCosas.miBoss.GetComponent<ControlHero>();
+		Assert.False(control.enabled);
 		Motor.Cuadros(30);
 		Motor.Pulsa(KeyCode.Escape);
 		Motor.Cuadros(1);
 		Assert.Equal(Estados.Jugando, GestorCosas.estado);
+		Assert.True(control.enabled);
 		Motor.Cuadros(90);
 		g.Estadeando(Estados.Morir);
 		Motor.Pulsa(KeyCode.Escape);
@@ -353,5 +356,10 @@ public class Trabajos : Prueba
 		Juego();
 		Motor.Cuadros(31);
 		Assert.Equal("Fps : 60.00", S<Text>("Fps").text);
+		Application.targetFrameRate = 30;
+		Motor.Cuadros(1);
+		Assert.Equal("Fps : 60.00", S<Text>("Fps").text);
+		Motor.Cuadros(15);
+		Assert.StartsWith("Fps : 3", S<Text>("Fps").text);
 	}
 }
