@@ -36,7 +36,7 @@ public class Efectos : Prueba
 		Assert.Equal(parado, cubo.position);
 		Assert.Equal(1.5f, escalas.Max());
 		Assert.Contains(1f, escalas.SkipWhile(e => e < 1.5f));
-		Assert.Contains(escalas.SkipWhile(e => e < 1.5f), e => e > 1 && e < 1.5f);
+		Assert.Contains(escalas.Zip(escalas.Skip(1)), par => par.Second < par.First && par.Second > 1);
 		Gestor.Estadeando(Estados.Jugando);
 		Motor.Cuadros(45);
 		Assert.NotEqual(parado, cubo.position);
