@@ -90,7 +90,7 @@ public static class Escenas
 		premio.miDead.gemas = 5;
 		g.elRegal = Rellena(premio).gameObject;
 		Rellena(g);
-		foreach (var o in new[] { g.CarteExit, g.menulg, g.bckgCompraPj, g.bckgAvisoSet, g.EligePj, g.BloqueCompr, g.BloqueWeapo, g.Flash, g.Todopj, g.MenuWP })
+		foreach (var o in new[] { g.CarteExit, g.Manita, g.menulg, g.bckgCompraPj, g.bckgAvisoSet, g.EligePj, g.BloqueCompr, g.BloqueWeapo, g.Flash, g.Todopj, g.MenuWP })
 			o.SetActive(false);
 		g.MenuPlay.enabled = g.MenuSett.enabled = false;
 
