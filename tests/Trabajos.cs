@@ -225,15 +225,20 @@ public class Trabajos : Prueba
 		Assert.Equal((0, 1, "Juego"), (Pref("Tipo2"), Pref("Tipo3"), Motor.escena));
 	}
 
+	static SwipeCS3D AbrePersonajes()
+	{
+		Gestor.ComprasPJ();
+		Motor.Cuadros(1);
+		return S<SwipeCS3D>("Personajes");
+	}
+
 	[Fact]
 	public void J11_CarruselDePersonajes()
 	{
 		PlayerPrefs.SetInt("Piedras", 15);
 		PlayerPrefs.SetInt("MinePack", 1);
 		Juego();
-		Gestor.ComprasPJ();
-		Motor.Cuadros(1);
-		var c = S<SwipeCS3D>("Personajes");
+		var c = AbrePersonajes();
 		Assert.False(c.ominePack.activeSelf);
 		Assert.Equal(("StarsPack", c.Comp), (c.Name.text, c.Coste.sprite));
 		Desliza(15, 13, 144);
@@ -244,9 +249,7 @@ public class Trabajos : Prueba
 		Assert.Equal((5, 1, 11), (Pref("Piedras"), Pref("Ren"), Pref("PlayerActual")));
 		Assert.NotNull(GameObject.Find("Ren(Clone)"));
 
-		Gestor.ComprasPJ();
-		Motor.Cuadros(1);
-		c = S<SwipeCS3D>("Personajes");
+		c = AbrePersonajes();
 		Desliza(15, 10, 144);
 		c.SiCompra();
 		Assert.Equal((5, 0), (Pref("Piedras"), Pref("FoeDaemon")));
@@ -257,18 +260,14 @@ public class Trabajos : Prueba
 		Assert.Equal(2, Pref("PlayerActual"));
 		Assert.NotNull(GameObject.Find("EnderLol(Clone)"));
 
-		Gestor.ComprasPJ();
-		Motor.Cuadros(1);
-		c = S<SwipeCS3D>("Personajes");
+		c = AbrePersonajes();
 		Desliza(15, 12, 144);
 		c.Elige();
 		Motor.Cuadros(1);
 		Assert.Equal(1, Pref("Randomiza"));
 		Assert.DoesNotContain("random", salida.ToString());
 
-		Gestor.ComprasPJ();
-		Motor.Cuadros(1);
-		c = S<SwipeCS3D>("Personajes");
+		c = AbrePersonajes();
 		c.LiberaPack(true, "starspack");
 		Assert.Equal((1, 1), (Pref("Jedi"), Pref("Flynn")));
 		Assert.False(c.oStarsPack.activeSelf);
@@ -281,9 +280,7 @@ public class Trabajos : Prueba
 	public void J12_LaTiendaNoCobraSalvoEnUnaPrueba()
 	{
 		Juego();
-		Gestor.ComprasPJ();
-		Motor.Cuadros(1);
-		var c = S<SwipeCS3D>("Personajes");
+		var c = AbrePersonajes();
 		Desliza(15, 11, 144);
 		c.Elige();
 		c.MasGemas();
