@@ -103,7 +103,7 @@ namespace UnityEngine
 			activo = valor;
 			if (!enEscena || Motor.construyendo) return;
 			if (valor) Motor.Despierta(this);
-			else foreach (var m in componentes.OfType<MonoBehaviour>().Where(m => m.enabled).ToList()) Motor.Apaga(m);
+			else Motor.Duerme(this);
 		}
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type tipo)
@@ -143,8 +143,7 @@ namespace UnityEngine
 
 		public static void Carga(string nombre)
 		{
-			foreach (var o in objetos.Where(o => o.activo).ToList())
-				foreach (var m in o.componentes.OfType<MonoBehaviour>().Where(m => m.enabled)) Llama(m, "OnDisable");
+			foreach (var o in objetos.Where(o => o.activo).ToList()) Duerme(o);
 			objetos.Clear();
 			rutinas.Clear();
 			escena = nombre;
@@ -243,6 +242,11 @@ namespace UnityEngine
 				Llama(m, "Awake");
 			}
 			if (m.enabled && m.gameObject.activo) Llama(m, "OnEnable");
+		}
+
+		internal static void Duerme(GameObject o)
+		{
+			foreach (var m in o.componentes.OfType<MonoBehaviour>().Where(m => m.enabled).ToList()) Apaga(m);
 		}
 
 		internal static void Apaga(MonoBehaviour m)
