@@ -157,16 +157,13 @@ public class Trabajos : Prueba
 	public void J8_ElIdiomaCambiaYSeGuarda()
 	{
 		Juego();
-		Gestor.ComprasWP();
-		Assert.StartsWith("Weapons", S<DeslizArmas>("Armas").wpInfo.text);
+		Assert.StartsWith("Weapons", AbreArmas().wpInfo.text);
 		Gestor.CmbLg("ES");
 		Motor.Cuadros(1);
-		Gestor.ComprasWP();
-		Assert.StartsWith("Las armas", S<DeslizArmas>("Armas").wpInfo.text);
+		Assert.StartsWith("Las armas", AbreArmas().wpInfo.text);
 		Motor.Carga("Carga");
 		Juego();
-		Gestor.ComprasWP();
-		Assert.StartsWith("Las armas", S<DeslizArmas>("Armas").wpInfo.text);
+		Assert.StartsWith("Las armas", AbreArmas().wpInfo.text);
 	}
 
 	[Fact]
@@ -193,9 +190,8 @@ public class Trabajos : Prueba
 	{
 		PlayerPrefs.SetString("TimerAmar3", DateTime.Now.AddHours(-1).ToBinary().ToString());
 		Juego();
-		Gestor.ComprasWP();
-		Motor.Cuadros(30);
-		var a = S<DeslizArmas>("Armas");
+		var a = AbreArmas();
+		Motor.Cuadros(29);
 		Assert.Equal(("Lanza", ""), (a.Name.text, a.Cuanto.text));
 		Assert.True(a.ButtonAd.activeSelf && !a.ButtonSi.activeSelf);
 		Assert.Equal(4, a.obj.Select(o => o.position.x).Distinct().Count());
@@ -207,22 +203,25 @@ public class Trabajos : Prueba
 		a.EligeWP();
 		Motor.Cuadros(1);
 		Assert.Equal((0, 1), (Pref("Tipo1"), Pref("Tipo2")));
-		Gestor.ComprasWP();
-		Motor.Cuadros(1);
-		a = S<DeslizArmas>("Armas");
+		a = AbreArmas();
 		Desliza(3, 2, 720);
 		Assert.StartsWith("1:59:", a.Cuanto.text);
 		Assert.True(a.ButtonSi.activeSelf && !a.ButtonAd.activeSelf);
 		a.MasArma("TimerAmar3");
 		Motor.Cuadros(1);
-		Gestor.ComprasWP();
-		Motor.Cuadros(1);
-		Assert.StartsWith("23:59:", S<DeslizArmas>("Armas").Cuanto.text);
+		Assert.StartsWith("23:59:", AbreArmas().Cuanto.text);
 		var resta = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("TimerAmar3", "0"))) - DateTime.Now;
 		Assert.InRange(resta.TotalHours, 23.9, 24);
 		S<DeslizArmas>("Armas").SoloCoge();
 		Motor.Cuadros(1);
 		Assert.Equal((0, 1, "Juego"), (Pref("Tipo2"), Pref("Tipo3"), Motor.escena));
+	}
+
+	static DeslizArmas AbreArmas()
+	{
+		Gestor.ComprasWP();
+		Motor.Cuadros(1);
+		return S<DeslizArmas>("Armas");
 	}
 
 	static SwipeCS3D AbrePersonajes()
