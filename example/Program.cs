@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 Escenas.Registra();
 Motor.Carga("Carga");
-Console.WriteLine("Scene Carga. Commands: frames N, key NAME, click OBJECT METHOD [ARGS], touch OBJECT OTHER, drag DX, show");
+Console.WriteLine("Scene Carga. Commands: frames N, key NAME, click OBJECT METHOD [ARGS], touch OBJECT OTHER, hide OBJECT, drag DX, show");
 string linea;
 while (!Motor.salir && (linea = Console.ReadLine()) != null)
 {
@@ -39,6 +39,9 @@ static string Orden(string[] p)
 		case "touch":
 			Motor.Contacto(Busca(p[1]), Busca(p[2]));
 			return p[1] + " touched " + p[2];
+		case "hide":
+			Motor.Oculta(Busca(p[1]));
+			return p[1] + " left the camera's view";
 		case "drag":
 			Motor.Arrastra(float.Parse(p[1], CultureInfo.InvariantCulture));
 			return "Dragged " + p[1] + " px";

@@ -17,6 +17,7 @@ public class ToPlayer : MonoBehaviour {
 
 	public AnimationCurve distanceVsSpeed;
 	public Transform finaltarget;
+	Coroutine persecucion;				// la persecución del jugador
 
 	/// <summary>
 	/// Resets scale, rotation and layer because pooled gems come back with old state.
@@ -31,13 +32,14 @@ public class ToPlayer : MonoBehaviour {
 		if (target == null)
             target = GestorCosas.miBoss;
 		StopAllCoroutines ();
-		StartCoroutine ( MiUpdate () );
+		persecucion = StartCoroutine ( MiUpdate () );
 	}
 	//	importante reseteo en cuanto salgo sin esta corutina
 	void OnBecameInvisible()
 	{
-		// Stopping the chase off-screen avoids moving gems the camera cannot see.
-		StopAllCoroutines ();
+		// Stopping the chase off-screen avoids moving gems the camera cannot see; the move to the
+		// final target goes on so the gem still ends.
+		StopCoroutine (persecucion);
 	}
 	IEnumerator MiUpdate () 
 	{

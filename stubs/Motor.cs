@@ -162,9 +162,12 @@ namespace UnityEngine
 
 		public static void Contacto(GameObject a, GameObject b)
 		{
-			Toca(a, b);
-			Toca(b, a);
+			Avisa(a, "OnTriggerEnter", b.GetComponent<Collider>());
+			Avisa(b, "OnTriggerEnter", a.GetComponent<Collider>());
 		}
+
+		/// <summary>The object has left the view of every camera.</summary>
+		public static void Oculta(GameObject o) => Avisa(o, "OnBecameInvisible");
 
 		/// <summary>Drags the pointer dx pixels from the middle of the screen over five frames.</summary>
 		public static void Arrastra(float dx)
@@ -184,11 +187,10 @@ namespace UnityEngine
 			ratonArriba = false;
 		}
 
-		static void Toca(GameObject o, GameObject otro)
+		static void Avisa(GameObject o, string mensaje, params object[] args)
 		{
-			var col = otro.GetComponent<Collider>();
 			foreach (var m in o.componentes.OfType<MonoBehaviour>().ToList())
-				if (m.enabled && o.activo) Llama(m, "OnTriggerEnter", col);
+				if (m.enabled && o.activo) Llama(m, mensaje, args);
 		}
 
 		static void Cuadro()

@@ -317,6 +317,7 @@ public class Trabajos : Prueba
 		Motor.Cuadros(130);
 		Assert.Equal(Vector3.zero, gema.transform.position);
 		Motor.Contacto(GameObject.Find("EnderLol(Clone)"), gema);
+		Motor.Oculta(gema);
 		Motor.Cuadros(70);
 		Assert.False(gema.activeSelf);
 		Assert.Equal(O("MetaGema").transform.position, GameObject.Find("Chispas(Clone)").transform.position);
