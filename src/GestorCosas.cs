@@ -14,7 +14,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class GestorCosas : MonoBehaviour {
 	int PlayerNow;
-	GameObject SlecPlayer;
+	GameObject SelecPlayer;
 	ControlHero MueveLocos;
 	public Image Logo;
 	public Animation LogoOut;
@@ -83,7 +83,7 @@ public class GestorCosas : MonoBehaviour {
 		if(estado!=nestado)
 			estado=nestado;
 	}
-	public static bool EsEStado(Estados nestado)
+	public static bool EsEstado(Estados nestado)
 	{
 		if(estado==nestado)
 		return true;
@@ -93,21 +93,21 @@ public class GestorCosas : MonoBehaviour {
 	{
 		get
 		{
-			return EsEStado(Estados.Jugando);
+			return EsEstado(Estados.Jugando);
 		}
 	}
 	public static bool EsPausado
 	{
 		get
 		{
-			return EsEStado(Estados.EnPausa);
+			return EsEstado(Estados.EnPausa);
 		}
 	}
 	public static bool EsMenu
 	{
 		get
 		{
-			return EsEStado(Estados.Menude);
+			return EsEstado(Estados.Menude);
 		}
 	}
 
@@ -158,12 +158,12 @@ public class GestorCosas : MonoBehaviour {
 		PlayerNow=PlayerPrefs.GetInt("PlayerActual");
 		}
 		// PlayerPrefs index is used unchecked, so it must stay inside miPlayer.
-		SlecPlayer=miPlayer[PlayerNow];
+		SelecPlayer=miPlayer[PlayerNow];
 		randomizado=PlayerPrefs.GetInt("Randomiza");
 		if(randomizado==1)
 		{
 			Sortea();
-			SlecPlayer=sorteo;
+			SelecPlayer=sorteo;
 		}
 	}
 
@@ -217,15 +217,15 @@ public class GestorCosas : MonoBehaviour {
 		if(randomizado==1)
 		{
 			Sortea();
-			SlecPlayer=sorteo;
-			SlecPlayer=Instantiate(sorteo);
+			SelecPlayer=sorteo;
+			SelecPlayer=Instantiate(sorteo);
 		}
 		else
 		{
-		SlecPlayer=Instantiate(miPlayer[PlayerNow]);
+		SelecPlayer=Instantiate(miPlayer[PlayerNow]);
 		}
-		MueveLocos=	SlecPlayer.GetComponent<ControlHero>();
-		miBoss=	SlecPlayer.GetComponent<Transform>();
+		MueveLocos=	SelecPlayer.GetComponent<ControlHero>();
+		miBoss=	SelecPlayer.GetComponent<Transform>();
 		// If the hero has no Transform, miBoss falls back to this manager's own transform.
 		if(miBoss==null)
 		{
