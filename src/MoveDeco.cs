@@ -58,8 +58,8 @@ public class MoveDeco : MonoBehaviour
 		objeto.gameObject.layer = 12;
 		Debug.Log("mi pos "+miPos.z+" y mi trans es "+miTransform.position.z);
 
-		float miCall =Vector3.Distance(miTransform.position,miPos);
-		Debug.Log("Para empezar  Resultado es "  +miCall);
+		float distancia =Vector3.Distance(miTransform.position,miPos);
+		Debug.Log("Para empezar  Resultado es "  +distancia);
 		// Debug.Break pauses the editor on every placement.
 		Debug.Break();
 
@@ -75,10 +75,10 @@ public class MoveDeco : MonoBehaviour
 			   
 		// Moves a fixed amount per frame, so speed depends on frame rate.
 		miTransform.position = miTransform.position + Vector3.forward * velocidad; 
-		float miCall =Vector3.Distance(miTransform.position,miPos);
-		Debug.Log(" up date Resultado es "  +miCall);
+		float distancia =Vector3.Distance(miTransform.position,miPos);
+		Debug.Log(" up date Resultado es "  +distancia);
 		// When close enough to the spawn point, the next piece is placed ahead.
-		if(miCall < distanciaEntremiPos)
+		if(distancia < distanciaEntremiPos)
 		{
 			Debug.Log("update Se Completa el ciclo"+ distanciaEntremiPos);
 			Coloca();
