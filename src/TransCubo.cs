@@ -14,7 +14,7 @@ public class TransCubo : MonoBehaviour
 	{
 		if(!BajoRecto)
 		transform.position = ini.position;
-		StartCoroutine(MoveToIni(end));
+		StartCoroutine(MoveTo(end));
 
 		GestorCosas.EnPausa		+= Pausado;
 		GestorCosas.Jugando		+= Jugando;
@@ -35,10 +35,10 @@ public class TransCubo : MonoBehaviour
 	}
 	void Jugando()
 	{
-		StartCoroutine(MoveToIni(end));
+		StartCoroutine(MoveTo(end));
 	}
 
-	IEnumerator MoveToIni(Transform destino )
+	IEnumerator MoveTo(Transform destino )
 	{
 		yield return new WaitForSeconds(0.5f);
 
