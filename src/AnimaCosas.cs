@@ -7,9 +7,9 @@ public class AnimaCosas : MonoBehaviour
 	/// <summary>
 	/// Every gem touched adds one to the shared count and saves it at once.
 	/// </summary>
-	void OnTriggerEnter (Collider bala ) 
+	void OnTriggerEnter (Collider otro ) 
 	{
-		if(bala.gameObject.tag == "Gema")
+		if(otro.gameObject.tag == "Gema")
 		{
 				miAnimGem.Play("GemaPopTxt");
 				++MasterCore.misDiam;

@@ -61,9 +61,9 @@ public class ToPlayer : MonoBehaviour {
 	/// <summary>
 	/// Touching the player stops the chase and starts the move to the final target.
 	/// </summary>
-	void OnTriggerEnter (Collider bala ) 
+	void OnTriggerEnter (Collider otro ) 
 	{
-		if(bala.gameObject.tag == "Player")
+		if(otro.gameObject.tag == "Player")
 		{
 			StopAllCoroutines ();	//	porque estoy tocando al player
 			SumaGema();				//	lanzamos 
