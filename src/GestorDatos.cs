@@ -81,7 +81,7 @@ public class GestorDatos : MonoBehaviour
 		// When already signed in, reports the score, signs out and remembers that choice;
 		// otherwise starts sign-in.
 		if (GameManager.Instance.Authenticated) {
-			Social.ReportScore (BestTop, StringLeader, (bool succes) => {
+			Social.ReportScore (BestTop, StringLeader, (bool success) => {
 				return;
 			});
             GameManager.Instance.SignOut();
