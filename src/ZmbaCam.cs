@@ -81,7 +81,7 @@ this.shakeStrengthElapsed;
         }
         // World position is compared with a local start position, so this holds only when the
         // parent has no offset.
-        if (!(this.thisTransform.position != this.originalPosition))
+        if (this.thisTransform.position == this.originalPosition)
             return;
 
 		
