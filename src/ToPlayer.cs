@@ -25,7 +25,7 @@ public class ToPlayer : MonoBehaviour {
 	void OnEnable()
 	{
 		transform.localScale = Vector3.one;
-		transform.rotation = Quaternion.Euler(0, 0, 0);
+		transform.rotation = Quaternion.identity;
 		gameObject.layer = 11;
 
 		// The target is cached once, so later boss changes are not followed.
